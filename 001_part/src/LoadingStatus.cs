@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Draws a loading bar and an Enter button that loads the race scene in the background.
+/// </summary>
+public class LoadingStatus : MonoBehaviour {
+	
+	//-----------------------------------------------------
+	//Declaring objects
+	//-----------------------------------------------------
+	
+	public GUIStyle progBg;//showing initialized prog bar
+	public GUIStyle progBar;//showing loding progress bar
+	public GUIStyle progTxt;//Text used in progress bar
+	private int loadingProgress = 0;//loading progress
+	
+	//-----------------------------------------------------
+	//OnGUI()
+	//-----------------------------------------------------
+
+	void OnGUI(){
+		GUI.Label(new Rect(150,100,200,30),"",progBg);
+		// The fill width is 200 px times loadingProgress, so a value of 1 fills the whole
+		// background bar.
+		GUI.Label(new Rect(150,100,(200*loadingProgress),30),"",progBar);
+		GUI.Label(new Rect(150,100,200,30),"0%" + (200*loadingProgress),progTxt);
+		
+		// Each click starts another load coroutine.
+		if(GUI.Button(new Rect(150, 130, 200, 30), "Entrer", progTxt)){
+			StartCoroutine(load());
+		}
+	}//End of OnGui()
+	
+	//-----------------------------------------------------
+	//load() function starts asynchronously loading the resources
+	//-----------------------------------------------------
+	
+	IEnumerator load(){
+		AsyncOperation async = Application.LoadLevelAsync("PlayGame");
+		// Yields once per frame, updating progress until the scene switch completes.
+		while(!async.isDone){
+			loadingProgress = (int) async.progress;
+			Debug.Log(loadingProgress);
+			yield return null;
+		}
+	}//End of load()
+}//End of LoadingStatus class
