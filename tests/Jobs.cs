@@ -12,6 +12,7 @@ public class Jobs {
 	public Jobs() {
 		PlayerPrefs.all.Clear();
 		Time.timeScale = 1;
+		UnityEngine.Advertisements.Advertisement.ready = false;
 	}
 
 	//runs the lines and returns what they printed
@@ -119,5 +120,41 @@ public class Jobs {
 		run("wait 1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(LapTimer.isLevelFailed);
+	}
+
+	[Fact]
+	public void loadingScreenFillsThenOpensTheRace() {
+		run("load Menu");
+		Assert.Equal(new[] { "label (150,100,200,30) ", "label (150,100,0,30) ", "label (150,100,200,30) 0%", "button (150,130,200,30) Entrer" }, GUI.drawn);
+		run("click Entrer", "wait 0.1", "wait 0.1");
+		Assert.Equal("label (150,100,100,30) ", GUI.drawn[1]);
+		Assert.Equal("label (150,100,200,30) 50%", GUI.drawn[2]);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		run("wait 0.3");
+		Assert.Equal("PlayGame", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void menuShowsTheBannerOnceLoaded() {
+		string shown = run("load Menu");
+		Assert.Contains("SMART_BANNER banner created", shown);
+		Assert.Contains("banner shown", shown);
+		Assert.Contains("unity ads: initialised", shown);
+	}
+
+	[Fact]
+	public void interstitialsAreShown() {
+		run("load Menu");
+		Assert.Contains("interstitial shown", run("AdManager.showAdMobAd"));
+		Assert.Contains("interstitial shown", run("AdManager.showUnityAd"));
+	}
+
+	[Fact]
+	public void readyUnityAdIsShownInstead() {
+		run("load Menu");
+		UnityEngine.Advertisements.Advertisement.ready = true;
+		string shown = run("AdManager.showUnityAd");
+		Assert.Contains("unity ads: ad shown", shown);
+		Assert.DoesNotContain("interstitial", shown);
 	}
 }

@@ -13,7 +13,7 @@ public class LoadingStatus : MonoBehaviour {
 	public GUIStyle progBg;//showing initialized prog bar
 	public GUIStyle progBar;//showing loding progress bar
 	public GUIStyle progTxt;//Text used in progress bar
-	private int loadingProgress = 0;//loading progress
+	private float loadingProgress = 0;//loading progress, 0 to 1
 	
 	//-----------------------------------------------------
 	//OnGUI()
@@ -24,7 +24,7 @@ public class LoadingStatus : MonoBehaviour {
 		// The fill width is 200 px times loadingProgress, so a value of 1 fills the whole
 		// background bar.
 		GUI.Label(new Rect(150,100,(200*loadingProgress),30),"",progBar);
-		GUI.Label(new Rect(150,100,200,30),"0%" + (200*loadingProgress),progTxt);
+		GUI.Label(new Rect(150,100,200,30),(int)(100*loadingProgress) + "%",progTxt);
 		
 		// Each click starts another load coroutine.
 		if(GUI.Button(new Rect(150, 130, 200, 30), "Entrer", progTxt)){
@@ -40,7 +40,7 @@ public class LoadingStatus : MonoBehaviour {
 		AsyncOperation async = Application.LoadLevelAsync("PlayGame");
 		// Yields once per frame, updating progress until the scene switch completes.
 		while(!async.isDone){
-			loadingProgress = (int) async.progress;
+			loadingProgress = async.progress;
 			Debug.Log(loadingProgress);
 			yield return null;
 		}
