@@ -70,7 +70,7 @@ public class Finish_Line : MonoBehaviour {
 				LapTimer.overTime = true;
 				LapTimer.isLevelComp = true;
 			} else {
-				notificationMassage.text = string.Empty; 
+				notificationMassage.text = "Pass all Check Points";
 				Invoke("removeMassage",1.0f);
 			}
 		}
@@ -160,7 +160,7 @@ public class Finish_Line : MonoBehaviour {
 	void OnCollisionEnter(Collision col){
 		
 		if(col.gameObject.name == "Start") {
-			PlayerPrefs.SetString("start",string.Empty);
+			PlayerPrefs.SetString("start","1");
 		}
 		
 		// Same lap-completion rule as the trigger handler, so a change to one belongs in the
@@ -185,7 +185,7 @@ public class Finish_Line : MonoBehaviour {
 				LapTimer.overTime = true;
 				LapTimer.isLevelComp = true;
 			} else {
-				notificationMassage.text = string.Empty; 
+				notificationMassage.text = "Pass all Check Points";
 				Invoke("removeMassage",1.0f);
 			}
 			Debug.Log(prefrence);

@@ -14,6 +14,7 @@ public class LoadingStatus : MonoBehaviour {
 	public GUIStyle progBar;//showing loding progress bar
 	public GUIStyle progTxt;//Text used in progress bar
 	private float loadingProgress = 0;//loading progress, 0 to 1
+	private bool loading = false;//set once the Enter button has started the load
 	
 	//-----------------------------------------------------
 	//OnGUI()
@@ -26,8 +27,9 @@ public class LoadingStatus : MonoBehaviour {
 		GUI.Label(new Rect(150,100,(200*loadingProgress),30),"",progBar);
 		GUI.Label(new Rect(150,100,200,30),(int)(100*loadingProgress) + "%",progTxt);
 		
-		// Each click starts another load coroutine.
-		if(GUI.Button(new Rect(150, 130, 200, 30), "Entrer", progTxt)){
+		// Only the first click starts the load coroutine.
+		if(GUI.Button(new Rect(150, 130, 200, 30), "Entrer", progTxt) && !loading){
+			loading = true;
 			StartCoroutine(load());
 		}
 	}//End of OnGui()
