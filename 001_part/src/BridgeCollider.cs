@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Trigger volume for the bridge. Its flags are static, so every instance of this script writes the
