@@ -69,7 +69,7 @@ public static class Host {
 				other = new GameObject(w[3]) { tag = w[2] };
 				Application.objects.Remove(other);
 			}
-			object contact = w[1] == "OnCollisionEnter" ? new Collision { gameObject = other } : other.GetComponent<Collider>() ?? (object)other.AddComponent<Collider>();
+			object contact = w[1] == "OnCollisionEnter" ? new Collision { gameObject = other } : other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
 			GameObject.Find(w[0]).SendMessage(w[1], contact);
 			break;
 		}
